@@ -166,6 +166,7 @@ public class CarsSelection : MonoBehaviour
                 mAdController.showAds();
                 Is_AdShow = true;
             }
+            AppManager.SelectedCarIdx = activeObjectIdx;
             Application.LoadLevel("LevelsMenu");
         }
 
