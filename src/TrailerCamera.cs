@@ -83,7 +83,24 @@ public class TrailerCamera : MonoBehaviour
 
     public void OnGUI()
     {
+        if (AppManager.GState == AppManager.GameState.CRASHED || AppManager.GState == AppManager.GameState.COMPLETED)
+        {
+            GUI.DrawTexture(new Rect(0.25f * w, 0.15f * h, 0.5f * w, 0.7f * h), LevelDialogTexture);
+            GUI.Label(TitleRect, AppManager.GState.ToString(), LabelStyle);
 
+            // Both buttons set the state back to playing, so the next scene does not start crashed.
+            if (GUI.Button(new Rect(0.3f * w, 0.6f * h, 0.15f * w, 0.15f * h), string.Empty, RestartButtonStyle))
+            {
+                AppManager.GState = AppManager.GameState.PLAYING;
+                Application.LoadLevel(Application.loadedLevelName);
+            }
+
+            if (GUI.Button(new Rect(0.55f * w, 0.6f * h, 0.15f * w, 0.15f * h), string.Empty, LevelsButtonStyle))
+            {
+                AppManager.GState = AppManager.GameState.PLAYING;
+                Application.LoadLevel("LevelsMenu");
+            }
+        }
     }
 
 }

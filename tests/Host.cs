@@ -13,7 +13,18 @@ static class Host
         output = new StringWriter();
         Console.SetOut(output);
         AppManager.GState = AppManager.GameState.PLAYING;
+        AppManager.IS_Trailer_Playing = false;
+        MainMenu.IsSoundOn = true;
         Application.LoadLevel(scene);
+    }
+
+    // A parking level as the host builds it: the chosen car, tagged with getCarTag(), at the point.
+    public static GameObject Level(string scene, Vector3 carPosition)
+    {
+        Load(scene);
+        GameObject car = new GameObject("car") { tag = AppManager.getCarTag() };
+        car.transform.position = carPosition;
+        return car;
     }
 
     // How many printed lines so far contain the text.
