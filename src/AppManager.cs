@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The game's shared state: the game state, the trailer flag, the parking scene names, the current
 /// level and the chosen car.

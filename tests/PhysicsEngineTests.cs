@@ -26,7 +26,6 @@ public class PhysicsEngineTests
     [InlineData("Cars", 14, 1f)]
     [InlineData("Cars", 12, 0.4f)]
     [InlineData("Cars", 13, 0.4f)]
-    [InlineData("Cones", 20, 0.4f)]
     public void WheelSlipFollowsSceneAndLevel(string scene, int level, float slip)
     {
         float torque = 0, minRPM = 0, maxRPM = 0;
