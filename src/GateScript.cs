@@ -42,9 +42,8 @@ public class GateScript : MonoBehaviour
             to = initial_angle;
         }
 
-        // Lerping Euler angles with t = deltaTime eases toward the target, but a wrap past 0/360
-        // degrees makes it turn the long way round.
-        transform.eulerAngles = Vector3.Lerp(transform.rotation.eulerAngles, to, Time.deltaTime);
+        // Lerping the rotation with t = deltaTime eases toward the target the short way round.
+        transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(to), Time.deltaTime);
 
     }
 

@@ -38,9 +38,8 @@ public class PoleScript : MonoBehaviour {
 			   	to = initial_angle;
 		   	}
    	
-			// Euler-angle lerp with t = deltaTime eases toward the target; angles wrapping past
-			// 360 take the long way round.
-			transform.eulerAngles = Vector3.Lerp(transform.rotation.eulerAngles, to, Time.deltaTime);
+			// Rotation lerp with t = deltaTime eases toward the target the short way round.
+			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(to), Time.deltaTime);
 		}
 		else
 		if(Application.loadedLevelName != "ParkingMode")
@@ -56,7 +55,7 @@ public class PoleScript : MonoBehaviour {
 			   	to = initial_angle;
 		   	}
    	
-			transform.eulerAngles = Vector3.Lerp(transform.rotation.eulerAngles, to, Time.deltaTime);
+			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(to), Time.deltaTime);
 		}
 	}
 }

@@ -80,13 +80,27 @@ public class LevelScriptsTests
         Assert.InRange(gate.transform.eulerAngles.y, 10, 11);
     }
 
+    [Fact]
+    public void GateWithANegativeAngleSwingsTheShortWayAndStays()
+    {
+        Host.Level("Cars", new Vector3(0, 0, 0));
+        GameObject gate = new GameObject("gate");
+        gate.AddComponent<GateScript>().angle = -90;
+        Application.RunFrames(200);
+        Assert.InRange(gate.transform.eulerAngles.y, 270, 272);
+        Application.RunFrames(200);
+        Assert.InRange(gate.transform.eulerAngles.y, 270, 270.1f);
+    }
+
     [Theory]
-    [InlineData("ParkingMode")]
-    [InlineData("Cars")]
-    public void PoleTipsNearTheCarAndBackWhenFar(string scene)
+    [InlineData("ParkingMode", 0)]
+    [InlineData("Cars", 0)]
+    [InlineData("Cars", -5)]
+    public void PoleTipsNearTheCarAndBackWhenFar(string scene, int tilt)
     {
         GameObject car = Host.Level(scene, new Vector3(0, 0, 9));
         GameObject pole = new GameObject("pole");
+        pole.transform.eulerAngles = new Vector3(tilt, 0, 0);
         PoleScript script = pole.AddComponent<PoleScript>();
         // In ParkingMode only the Player field can find the car.
         if (scene == "ParkingMode")
@@ -98,7 +112,7 @@ public class LevelScriptsTests
         Assert.InRange(pole.transform.eulerAngles.x, 85, 90);
         car.transform.position = new Vector3(0, 0, 11);
         Application.RunFrames(300);
-        Assert.InRange(pole.transform.eulerAngles.x, 0, 1);
+        Assert.InRange((pole.transform.eulerAngles.x - tilt) % 360, 0, 1);
     }
 
     [Fact]
