@@ -99,7 +99,7 @@ public class CarsSelection : MonoBehaviour
 
         label_rect = new Rect(0.42f * w, 0.07f * h, 0.16f * w, 0.046f * w);
 
-        mAudioSource = transform.gameObject.GetComponent<AudioSource>() as AudioSource;
+        mAudioSource = transform.gameObject.GetComponent<AudioSource>();
         mAudioSource.clip = Resources.Load("menu_click") as AudioClip;
         mAudioSource.volume = 1.0f;
         mAudioSource.loop = false;
@@ -123,10 +123,6 @@ public class CarsSelection : MonoBehaviour
 
     void OnGUI()
     {
-        float margin = 0.025f * h;
-        float bottomMargin = 0.05f * h;
-        Vector2 buttonSize = new Vector2(0.1f * w, 0.05f * h);
-
         // activeObjectIdx is the index in left-to-right order, so car names must match the x order
         // of the models in the scene.
         GUI.Label(label_rect, AppManager.getCarName(activeObjectIdx), mLabelStyle);
